@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Holds objects under keys, and writes and reads each as a JSON file named after its key in
+/// Application.persistentDataPath.
+/// </summary>
+public static class DataBank {
+    private static Dictionary<string, object> bank = new Dictionary<string, object>();
+
+    public static void Store(string key, object obj) {
+        bank[FilePath(key)] = obj;
+    }
+
+    public static void Save(string key) {
+        Directory.CreateDirectory(Application.persistentDataPath);
+        File.WriteAllText(FilePath(key), JsonUtility.ToJson(bank[FilePath(key)]));
+    }
+
+    /// <summary>
+    /// Reads the key's file into the holding; false when there is none.
+    /// </summary>
+    public static bool Load<T>(string key) {
+        if(!File.Exists(FilePath(key))) {
+            return false;
+        }
+        bank[FilePath(key)] = JsonUtility.FromJson<T>(File.ReadAllText(FilePath(key)));
+        return true;
+    }
+
+    public static T Get<T>(string key) where T : class {
+        bank.TryGetValue(FilePath(key), out object obj);
+        return obj as T;
+    }
+
+    // What is held follows the folder, so a new data folder starts with nothing held.
+    private static string FilePath(string key) {
+        return Path.Combine(Application.persistentDataPath, key + ".json");
+    }
+}

@@ -198,8 +198,8 @@ public static class PlayerStates { // goは死ぬポイント
     }
 
     static public PlayerData GetConvertPlayerData() { //←UI表示用に作る関数 nameが所持者 
-        // tempLv and tempDamage are written out here, but SetConvertPlayerData never reads them
-        // back, so after a load the checkpoint snapshot keeps whatever this session last set.
+        // tempLv and tempDamage, the last checkpoint, are written out here and read back by
+        // SetConvertPlayerData.
         var c = new PlayerData(_lv, _maxLv, _tempLv, _damage, _tempDamage, _stage, _area, _cheat);
         c.SetTime();
         return c;
@@ -209,6 +209,8 @@ public static class PlayerStates { // goは死ぬポイント
         _lv = playerData.getLv();
         _maxLv = playerData.getMaxLv();
         _damage = playerData.getDamage();
+        _tempLv = playerData.tempLv;
+        _tempDamage = playerData.tempDamage;
         _stage = playerData.getStage();
         _area = playerData.getArea();
         _cheat = playerData.getCheat();

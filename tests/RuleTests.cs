@@ -31,6 +31,7 @@ public class RuleTests : Played
         string shown = Choose(1);
         Assert.Contains("[LoadScene]", shown);
         Assert.Contains("(-128,60)", Line(Type("wait 10", "up"), "Cursor"));
+        Assert.DoesNotContain("[LoadScene]", Type("wait 1", "x"));
 
         Assert.StartsWith("[Memories]", Choose(2));
         foreach(int missing in new[] { 3, 5 })
@@ -92,7 +93,10 @@ public class RuleTests : Played
         Host.Start("Epilogue");
         Typed("wait 1", "EpiText", 200, "<b>forest</b>");
 
-        Host.Start("Title");
+        Setting.MesSpeed = 0.07f;
+        Play("Talk", "wait 70", "z", "wait 180");
+        Typed("wait 1", "Bubble", 150, "<color=#ffcc00>star</color>!");
+
         Choose(4);
         var pop = Object.FindObjectOfType<MessagePop>();
         typeof(MessagePop).GetField("mes", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pop, "a<b>c</b>");

@@ -14,18 +14,20 @@ public static class DataBank {
     }
 
     public static void Save(string key) {
+        string path = FilePath(key);
         Directory.CreateDirectory(Application.persistentDataPath);
-        File.WriteAllText(FilePath(key), JsonUtility.ToJson(bank[FilePath(key)]));
+        File.WriteAllText(path, JsonUtility.ToJson(bank[path]));
     }
 
     /// <summary>
     /// Reads the key's file into the holding; false when there is none.
     /// </summary>
     public static bool Load<T>(string key) {
-        if(!File.Exists(FilePath(key))) {
+        string path = FilePath(key);
+        if(!File.Exists(path)) {
             return false;
         }
-        bank[FilePath(key)] = JsonUtility.FromJson<T>(File.ReadAllText(FilePath(key)));
+        bank[path] = JsonUtility.FromJson<T>(File.ReadAllText(path));
         return true;
     }
 

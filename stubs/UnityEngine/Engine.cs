@@ -56,10 +56,11 @@ namespace UnityEngine
             foreach(var timer in timers.ToArray())
             {
                 timer.left -= Time.deltaTime;
-                if(timer.owner.gameObject.destroyed || timer.left < 0.0001f)
+                bool gone = timer.owner.gameObject.destroyed;
+                if(gone || timer.left < 0.0001f)
                 {
                     timers.Remove(timer);
-                    if(!timer.owner.gameObject.destroyed) timer.run();
+                    if(!gone) timer.run();
                 }
             }
             foreach(var animator in Object.FindObjectsOfType<Animator>())

@@ -119,7 +119,7 @@ public static class Host
     }
 
     /// <summary>
-    /// The screen as text: a line for each active object of each loaded scene.
+    /// The screen as text: a line for each object active in the hierarchy of each loaded scene.
     /// </summary>
     public static string Show()
     {
@@ -128,14 +128,21 @@ public static class Host
         {
             Scene scene = SceneManager.GetSceneAt(i);
             text.AppendLine("[" + scene.name + "]");
-            foreach(GameObject go in scene.GetRootGameObjects().Where(g => g.activeSelf))
-            {
-                text.Append(go.name);
-                foreach(Component c in go.GetComponents<Component>()) text.Append(Describe(c));
-                text.AppendLine();
-            }
+            foreach(GameObject go in scene.GetRootGameObjects()) List(go, text);
         }
         return text.ToString();
+    }
+
+    /// <summary>
+    /// An active object's line, then its children's.
+    /// </summary>
+    private static void List(GameObject go, StringBuilder text)
+    {
+        if(!go.activeSelf) return;
+        text.Append(go.name);
+        foreach(Component c in go.GetComponents<Component>()) text.Append(Describe(c));
+        text.AppendLine();
+        foreach(Transform child in go.transform) List(child.gameObject, text);
     }
 
     private static string Describe(Component c)

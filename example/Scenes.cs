@@ -24,9 +24,10 @@ public static class Scenes
         for(int i = 1; i <= 3; i++) Engine.AddScene("Stage" + i, Stage);
     }
 
-    private static GameObject Obj(string name, float x = 0, float y = 0, bool active = true, string tag = "Untagged")
+    private static GameObject Obj(string name, float x = 0, float y = 0, bool active = true, string tag = "Untagged", GameObject parent = null)
     {
         var go = new GameObject(name) { tag = tag };
+        go.transform.SetParent(parent?.transform);
         go.transform.position = new Vector2(x, y);
         go.SetActive(active);
         return go;
@@ -144,8 +145,8 @@ public static class Scenes
     private static void Prologue()
     {
         var confirm = Obj("ConfirmView");
-        var init = Add<PrologueInit>(confirm, "select", new[] { Obj("Watch"), Obj("Skip", 0, -40) }, "confirmView", confirm,
-            "cursor", Obj("PrologueCursor"));
+        var init = Add<PrologueInit>(confirm, "select", new[] { Obj("Watch", parent: confirm), Obj("Skip", 0, -40, parent: confirm) },
+            "confirmView", confirm, "cursor", Obj("PrologueCursor", parent: confirm));
         var view = Obj("ProView", active: false);
         Set(init, "prologue", Add<Prologue>(view, "textmes", new[] { "Long ago, the stars fell.",
             "One of them was <color=#ff0000>red</color>.", "Its light woke the forest." },
@@ -170,7 +171,8 @@ public static class Scenes
         var open = Add<MemoriesOpen>(door);
         var menu = Obj("MemoriesMenu", active: false);
         Set(open, "memoriesMenu", menu);
-        Add<MemoriesMenu>(menu, "spr", Add<SpriteRenderer>(Obj("MenuCursor")), "gObj", new[] { Obj("No"), Obj("Yes", 0, -40) },
+        Add<MemoriesMenu>(menu, "spr", Add<SpriteRenderer>(Obj("MenuCursor", parent: menu)),
+            "gObj", new[] { Obj("No", parent: menu), Obj("Yes", 0, -40, parent: menu) },
             "memoriesOpen", open);
     }
 

@@ -106,7 +106,10 @@ public class JobTests : Played
     [Fact]
     public void PrologueTypesItsLinesThenGoesToTalk()
     {
-        string shown = Play("Prologue", "z", "wait 10");
+        string shown = Play("Prologue");
+        Assert.All(new[] { "Watch", "Skip", "PrologueCursor" }, name => Assert.NotEqual(string.Empty, Line(shown, name)));
+        shown = Type("z", "wait 10");
+        Assert.All(new[] { "Watch", "Skip", "PrologueCursor" }, name => Assert.Equal(string.Empty, Line(shown, name)));
         Assert.Contains("text=\"Lon", Line(shown, "ProText"));
         Assert.DoesNotContain("fell", Line(shown, "ProText"));
         Assert.Contains("text=\"Long ago, the stars fell.\"", Line(Type("z"), "ProText"));
@@ -141,12 +144,14 @@ public class JobTests : Played
         Assert.NotEqual(string.Empty, Line(shown, "Enemy1"));
         Assert.Equal(string.Empty, Line(shown, "Enemy2"));
         Assert.True(PlayerStates.GetCheatMode());
+        string[] options = { "MemoriesMenu", "MenuCursor", "No", "Yes" };
+        Assert.All(options, name => Assert.Equal(string.Empty, Line(shown, name)));
 
         shown = Type("z", "wait 1");
-        Assert.NotEqual(string.Empty, Line(shown, "MemoriesMenu"));
+        Assert.All(options, name => Assert.NotEqual(string.Empty, Line(shown, name)));
         Assert.Contains("frozen", Line(shown, "Player"));
         shown = Type("x", "wait 1");
-        Assert.Equal(string.Empty, Line(shown, "MemoriesMenu"));
+        Assert.All(options, name => Assert.Equal(string.Empty, Line(shown, name)));
         Assert.DoesNotContain("frozen", Line(shown, "Player"));
 
         shown = Type("z", "wait 1", "down", "wait 10", "z", "wait 1");

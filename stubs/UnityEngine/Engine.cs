@@ -111,7 +111,7 @@ namespace UnityEngine
 
         private static bool Alive(GameObject go)
         {
-            return !go.destroyed && go.activeSelf;
+            return !go.destroyed && go.activeInHierarchy;
         }
 
         internal static void Call(MonoBehaviour b, string name, params object[] args)

@@ -22,7 +22,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Components of the active objects of the loaded scenes, in scene and object order.
+        /// Components of the objects active in the hierarchy of the loaded scenes, in scene and object order.
         /// </summary>
         public static T[] FindObjectsOfType<T>() where T : Object
         {
@@ -80,6 +80,14 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
 
         /// <summary>
+        /// Active itself and under active parents alone.
+        /// </summary>
+        public bool activeInHierarchy
+        {
+            get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+        }
+
+        /// <summary>
         /// An object made while a scene builds belongs to that scene.
         /// </summary>
         public GameObject(string name)
@@ -108,11 +116,35 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// There are no parents here, so the local position is the position.
+    /// The local position is the position relative to the parent; enumerating gives the children.
     /// </summary>
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
-        public Vector3 position { get; set; }
-        public Vector3 localPosition { get { return position; } set { position = value; } }
+        private readonly List<Transform> children = new List<Transform>();
+        public Transform parent { get; private set; }
+        public Vector3 localPosition { get; set; }
+
+        public Vector3 position
+        {
+            get { return parent == null ? localPosition : parent.position + localPosition; }
+            set { localPosition = parent == null ? value : value - parent.position; }
+        }
+
+        /// <summary>
+        /// The position in the world stays as it was.
+        /// </summary>
+        public void SetParent(Transform parent)
+        {
+            var at = position;
+            this.parent?.children.Remove(this);
+            this.parent = parent;
+            parent?.children.Add(this);
+            position = at;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return children.GetEnumerator();
+        }
     }
 }

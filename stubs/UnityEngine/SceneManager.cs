@@ -41,7 +41,7 @@ namespace UnityEngine.SceneManagement
 
         public GameObject[] GetRootGameObjects()
         {
-            return data.objects.ToArray();
+            return data.objects.Where(go => go.transform.parent == null).ToArray();
         }
     }
 
@@ -60,7 +60,7 @@ namespace UnityEngine.SceneManagement
 
         internal static IEnumerable<GameObject> Live()
         {
-            return scenes.SelectMany(s => s.objects).Where(go => go.activeSelf && !go.destroyed);
+            return scenes.SelectMany(s => s.objects).Where(go => go.activeInHierarchy && !go.destroyed);
         }
 
         public static Scene GetSceneAt(int index)

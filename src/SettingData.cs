@@ -80,9 +80,10 @@ public class SettingData : MonoBehaviour {
     public void LoadSetting() {
         if(DataBank.Load<SettingValue>(key)) {
             SettingValue data = DataBank.Get<SettingValue>(key);
-            // A null result is only logged; reading its fields on the next line still throws.
+            // A file that holds no settings gives SettingValue's defaults.
             if(data == null) {
                 Debug.Log("NOT LOAD NULL");
+                data = new SettingValue();
             }
             sv.MesSpeedIndex = data.MesSpeedIndex;
             sv.Sound = data.Sound;

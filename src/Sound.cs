@@ -48,9 +48,10 @@ public class Sound : MonoBehaviour
             if (data == null)
             {
                 Debug.Log("NOT LOAD");
+                // A file that holds no settings gives the defaults: full volume and index 2, 0.07
+                // seconds per character.
+                data = new SettingValue();
             }
-            // A successful load that returns null still reaches these reads, so data must be
-            // non-null here.
             Setting.Sound = data.Sound;
             Setting.SE = data.SE;
             Setting.MesSpeed = data.MesSpeed;

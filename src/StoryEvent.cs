@@ -63,11 +63,12 @@ public class StoryEvent : MonoBehaviour
     }
 
     /// <summary>
-    /// Outside stay, every step up to the next stay step starts in one physics tick.
+    /// Outside stay, every step up to the next stay step starts in one physics tick; past the last
+    /// step nothing runs.
     /// </summary>
     void FixedUpdate()
     {
-        if(!stay)
+        if(!stay && index < args.Length)
         {
             EventMethod();
         }
@@ -77,9 +78,9 @@ public class StoryEvent : MonoBehaviour
     {
         while(true)
         {
-            // Dir finishes instantly and never calls EventFinish, so counting it would leave the
-            // wait stuck.
-            if(args[index].ev != Events.Dir)
+            // Dir and None finish instantly and never call EventFinish, so counting them would leave
+            // the wait stuck.
+            if(args[index].ev != Events.Dir && args[index].ev != Events.None)
             {
                 count++;
             }
@@ -88,9 +89,8 @@ public class StoryEvent : MonoBehaviour
             Event[
                 args[index].ev
             ].Invoke(index);
-            // The stay check reads args[index] before the length check, so the last step must be
-            // marked stay or the index runs past the end.
-            if(args[index].stay || args.Length <= index)
+            // The last step waits like a stay step, so the index never runs past the end.
+            if(args[index].stay || args.Length <= index + 1)
             {
                 stay = true;
                 break;

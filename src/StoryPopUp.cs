@@ -71,7 +71,10 @@ public class StoryPopUp : MonoBehaviour
         color = mes.color;
         color.a = f;
         mes.color = color;
-        tmp.color = color;
+        // The text keeps its own colour; only its alpha follows the bubble.
+        var textColor = tmp.color;
+        textColor.a = f;
+        tmp.color = textColor;
     }
 
     private void DeInit()

@@ -1,3 +1,4 @@
+using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -164,8 +165,12 @@ public class JobTests : Played
     {
         PlayerStates.InitGame();
         Setting.MesSpeed = 0.07f;
-        string shown = Play("Talk", "wait 70");
+        Host.Start("Talk");
+        var text = Object.FindObjectOfType<TextMeshPro>();
+        text.color = new Color(0, 0, 0, 1);
+        string shown = Type("wait 70");
         Assert.Contains("text=\"Where are we?\" alpha=1", Line(shown, "Bubble"));
+        Assert.Equal((0f, 0f, 0f), (text.color.r, text.color.g, text.color.b));
         Assert.Contains("velocity=(0,0)", Line(shown, "Hero"));
 
         Assert.Contains("velocity=(2,0) state=- X=2 Y=0 isWalk=True", Line(Type("z", "wait 10"), "Hero"));

@@ -128,6 +128,16 @@ public class RuleTests : Played
 
         Assert.Contains("velocity=(2,0)", Line(Type("wait 45"), "Hero"));
         Assert.Contains("state=Icons", Line(Type("wait 50"), "Icon"));
+
+        // A None step is owed no finish, and the run stops after its last step, stay or not.
+        Host.Start("Talk");
+        var steps = Object.FindObjectsOfType<EventArgs>();
+        steps[0].ev = StoryEvent.Events.None;
+        (steps[9].ev, steps[9].power, steps[9].stay) = (StoryEvent.Events.Wait, 0.1f, false);
+        Assert.Contains("velocity=(2,0)", Line(Type("wait 70", "z", "wait 10"), "Hero"));
+        string log = Logged(() => Type("wait 250", "z", "wait 70"));
+        Assert.DoesNotContain("Exception", log);
+        Assert.StartsWith("[Talk]", Host.Show());
     }
 
     [Fact]

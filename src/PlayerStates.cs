@@ -223,13 +223,13 @@ public static class PlayerStates { // goは死ぬポイント
         "<size=100%>Lv." + _lv + "<size=50%>" + DateTime.Now;
     }
     
-    static public void DebugSet(int v, int v2, int v3, int v4, int v5) {
-        _maxLv = v; //プレイヤーの最大レベル
-        _lv = v2;
-        _damage = v3;
+    static public void DebugSet(int maxLv, int lv, int damage, int stage, int area) {
+        _maxLv = maxLv; //プレイヤーの最大レベル
+        _lv = lv;
+        _damage = damage;
 
-        _stage = v4;
-        _area = v5; 
+        _stage = stage;
+        _area = area; 
     }
 
     static public void DebugMes() {

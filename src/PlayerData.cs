@@ -50,11 +50,11 @@ public class PlayerData {
     //int to 文字
     private string num2str(int num) {
         string saveKeyName = "Player";
-        int num2 = num / 100;
-        int num3 = num / 10;
-        int num4 = num % 10;
+        int hundreds = num / 100;
+        int tens = num / 10;
+        int ones = num % 10;
 
-        string returnStr = saveKeyName + num2.ToString() + num3.ToString() + num4.ToString();
+        string returnStr = saveKeyName + hundreds.ToString() + tens.ToString() + ones.ToString();
         Debug.Log(returnStr);
         return returnStr;
     }

@@ -67,7 +67,6 @@ public class MemoriesMenu : MonoBehaviour {
 
     void View() {
         Vector2 v;
-        v = new Vector2();
 
         v = gObj[index].transform.localPosition;
         // The cursor sprite sits 120 units to the left of the chosen option.
